@@ -12,7 +12,7 @@ namespace UpgradeCodeUninstaller
                 return;
             }
 
-            Type installerType = Type.GetTypeFromProgID("WindowsInstaller.Installer");
+            Type installerType = Type.GetTypeFromProgID("WindowsInstaller.Installer") ?? typeof(WindowsInstaller.Installer);
             WindowsInstaller.Installer installer = (WindowsInstaller.Installer)Activator.CreateInstance(installerType);
             // With no UI, each uninstall runs silently and does not stop for user input.
             installer.UILevel = WindowsInstaller.MsiUILevel.msiUILevelNone;
